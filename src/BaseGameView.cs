@@ -1,0 +1,6 @@
+/// <summary>
+/// Empty base type for the game views.
+/// </summary>
+public class BaseGameView
+{
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+
+/**
+* This class store data in relation to the card that is being clicked 
+* on the game screen.
+*
+*/
+public class WordInteractionModel : MonoBehaviour
+{
+	public string id = string.Empty;
+    public string target = string.Empty;
+    public string source = string.Empty;
+
+	public void setModel(string id, string source, string target)
+    {
+        this.id = id;
+        this.target = target;
+        this.source = source;
+    }
+
+    public override string ToString()
+    {
+        return string.Format("[WordInteractionModel] id:{0}, source:{1}, target:{2}", this.id, this.source, this.target);
+    }
+}
