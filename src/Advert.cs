@@ -36,7 +36,7 @@ public class Advert
 	/// </summary>
 	public static void show()
 	{
-		var settings = (GameLanguageSettings) GameDataManager.Instance.getDataComponent(ComponentType.LANGUAGE_SETTINGS);
+		var settings = (GameLanguageSettings) GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_LANGUAGE);
 		var link = BranchAPILink.get(settings.language);
 
 		UnityEngine.Application.OpenURL(link);

@@ -1,10 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GameDataProviders;
 using UnityEngine.EventSystems;
 using System.Collections;
 using System.Collections.Generic;
-using P31;
 
 /// <summary>
 /// Swipes between category pages laid out side by side in a ScrollRect and snaps to one page per

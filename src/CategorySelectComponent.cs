@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameDataProviders;
 
 public class CategorySelectComponent : MonoBehaviour {
 	public CategorySelectView view;

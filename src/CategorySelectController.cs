@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using GameDataProviders;
 using UnityEngine.SceneManagement;
-using P31;
 using SoshiLibs.SoshiUnity;
 using System;
 
@@ -33,7 +31,7 @@ public class CategorySelectController : Controller {
 		return model;
 	}
 
-	public override bool message(int what, System.Object data) {
+	public override bool message(int what, System.Object data = null) {
 		switch( what ) {
 			case MESSAGE_ITEM:
 				UserProgressManager progress = UserProgressManager.Instance;
@@ -51,7 +49,7 @@ public class CategorySelectController : Controller {
 				if(progress.getAnalyser().isLevelActive( (Level)(int)data ) || PurchaseManager.Instance.hasPurchaseUnlocked(model.getDifficulty())) {
 					// The chosen level is stored before the scene load so the game scene can read
 					// it.
-					progress.getState().updateState( UserProgressState.KEY_LEVEL, (int)data );
+					progress.getState().updateState( ProgressState.STATE_SELECTED, (int)data );
 
 					StatsManager.Instance.sendLevelSelect(screen, level, true);
 					SceneManager.LoadScene("Scene_GameEngine");
@@ -94,11 +92,11 @@ public class CategorySelectController : Controller {
 
 	private void _onInit() {
 		// The category index is read from state key 1 and handed to the model as text.
-		Difficulty difficulty = (Difficulty)(int)UserProgressManager.Instance.getState().getState(UserProgressState.KEY_DIFFICULTY);
+		Difficulty difficulty = (Difficulty)(int)UserProgressManager.Instance.getState().getState(ProgressState.STATE_LEVEL);
 		int category = (int)UserProgressManager.Instance.getState().getState(1);
-		bool isLoad = (bool)UserProgressManager.Instance.getState().getState(UserProgressState.KEY_LOAD, difficulty);
+		bool isLoad = (bool)UserProgressManager.Instance.getState().getState(ProgressState.STATE_LOAD, difficulty);
 
-		GameItemData component = (GameItemData)GameDataManager.Instance.getDataComponent( GameDataProviders.EnumDataModel.ITEM );
+		GameItemData component = (GameItemData)GameDataManager.Instance.getDataComponent( GameDataManager.COMPONENT_WORDS );
 		List<GameCategoryModel> items = component.getCategory(difficulty);
 
 		for( int index = 0; index < items.Count; index++ ) {
@@ -119,7 +117,7 @@ public class CategorySelectController : Controller {
 		view.purchase_ui.GetComponent<Image>().color = colour.background;
 		view.purchase_ui.SetActive(true);
 
-		Difficulty difficulty = (Difficulty)(int)UserProgressManager.Instance.getState().getState(UserProgressState.KEY_DIFFICULTY);
+		Difficulty difficulty = (Difficulty)(int)UserProgressManager.Instance.getState().getState(ProgressState.STATE_LEVEL);
 		string diff = string.Empty;
 		switch(model.getDifficulty()) {
 			case Difficulty.EASY: diff += "Newbie"; break;
@@ -135,7 +133,7 @@ public class CategorySelectController : Controller {
 			view.purchase_level_ui.transform.FindChild("Image").gameObject.GetComponent<Text>().color = colour.foreground;
 			Transform obj = view.purchase_level_ui.transform.FindChild("Button");
 			if(obj) {
-				obj.gameObject.GetComponentInChildren<Text>().color = colour.background;
+				obj.gameObject.GetComponentInChildren<Text>(true).color = colour.background;
 				obj.FindChild("Image").gameObject.GetComponent<Image>().color = colour.background;
 			}
 
@@ -148,7 +146,7 @@ public class CategorySelectController : Controller {
 			view.purchase_category_ui.transform.FindChild("Image").gameObject.GetComponent<Text>().color = colour.foreground;
 			Transform obj = view.purchase_category_ui.transform.FindChild("Button");
 			if(obj) {
-				obj.gameObject.GetComponentInChildren<Text>().color = colour.background;
+				obj.gameObject.GetComponentInChildren<Text>(true).color = colour.background;
 				obj.FindChild("Image").gameObject.GetComponent<Image>().color = colour.background;
 			}
 

@@ -70,14 +70,14 @@ public class CategorySelectView : OnChangeListener
         }
         else
         {
-            position = (Category) (int) UserProgressManager.Instance.getState().getState(StatePropertyKey.CATEGORY, null);
+            position = (Category) (int) UserProgressManager.Instance.getState().getState(ProgressState.STATE_CATEGORY, null);
         }
 
         foreach(GameCategoryModel item in model.getItems()) {
 
             // The CATEGORY state is overwritten with each item in turn, so after the loop it holds
             // the last category in the list, not the one the player is viewing.
-            UserProgressManager.Instance.getState().updateState(StatePropertyKey.CATEGORY, (Category) item.id);
+            UserProgressManager.Instance.getState().updateState(ProgressState.STATE_CATEGORY, (Category) item.id);
             bool hasUnlocked = UserProgressManager.Instance.getAnalyser().isCategoryComplete((Category) item.id);
 
             // A purchase for the difficulty unlocks every category at once; without one, each
@@ -99,13 +99,13 @@ public class CategorySelectView : OnChangeListener
         } else {
             btn_purchase.gameObject.SetActive(true);
             // All three purchase buttons show the same price, the one for the current difficulty.
-            btn_purchase.gameObject.transform.GetComponentInChildren<Text>().text = PurchaseManager.Instance.getPrice(categoryModel.getDifficulty());
+            btn_purchase.gameObject.transform.GetComponentInChildren<Text>(true).text = PurchaseManager.Instance.getPrice(categoryModel.getDifficulty());
 
             btn_purchase_level.gameObject.SetActive(true);
-            btn_purchase_level.gameObject.transform.GetComponentInChildren<Text>().text = PurchaseManager.Instance.getPrice(categoryModel.getDifficulty());
+            btn_purchase_level.gameObject.transform.GetComponentInChildren<Text>(true).text = PurchaseManager.Instance.getPrice(categoryModel.getDifficulty());
 
             btn_purchase_category.gameObject.SetActive(true);
-            btn_purchase_category.gameObject.transform.GetComponentInChildren<Text>().text = PurchaseManager.Instance.getPrice(categoryModel.getDifficulty());
+            btn_purchase_category.gameObject.transform.GetComponentInChildren<Text>(true).text = PurchaseManager.Instance.getPrice(categoryModel.getDifficulty());
         }
 
         scroller.setPosition(position, model.getItemCount());
@@ -131,11 +131,11 @@ public class CategorySelectView : OnChangeListener
     private void onStoreInit()
     {
         btn_purchase.gameObject.SetActive(true);
-        btn_purchase.gameObject.transform.GetComponentInChildren<Text>().text = PurchaseManager.Instance.getPrice(categoryModel.getDifficulty());
+        btn_purchase.gameObject.transform.GetComponentInChildren<Text>(true).text = PurchaseManager.Instance.getPrice(categoryModel.getDifficulty());
         btn_purchase_level.gameObject.SetActive(true);
-        btn_purchase_level.gameObject.transform.GetComponentInChildren<Text>().text = PurchaseManager.Instance.getPrice(categoryModel.getDifficulty());
+        btn_purchase_level.gameObject.transform.GetComponentInChildren<Text>(true).text = PurchaseManager.Instance.getPrice(categoryModel.getDifficulty());
         btn_purchase_category.gameObject.SetActive(true);
-        btn_purchase_category.gameObject.transform.GetComponentInChildren<Text>().text = PurchaseManager.Instance.getPrice(categoryModel.getDifficulty());
+        btn_purchase_category.gameObject.transform.GetComponentInChildren<Text>(true).text = PurchaseManager.Instance.getPrice(categoryModel.getDifficulty());
     }
 
     /// <summary>
@@ -171,7 +171,7 @@ public class CategorySelectView : OnChangeListener
 
 		Difficulty difficulty = (Difficulty) (int) 
 			UserProgressManager.Instance
-			.getState().getState(StatePropertyKey.DIFFICULTY, null);
+			.getState().getState(ProgressState.STATE_LEVEL, null);
 
         // Level 0 is never dimmed; the others are dimmed only when there is no purchase and
         // isLevelActive fails for them.

@@ -32,7 +32,7 @@ public class FSMSceneStateSplash:
 	public override void start()
 	{
     Singleton<GameSceneManager>.Instance.
-    loadScene( (int) SceneIndex.Splash );
+    loadScene( (int) GameSceneManager.SCENE_SPLASH );
   }
 
   public override void update()
@@ -76,9 +76,9 @@ public class FSMSceneStateInit:
     if (!GameDataManager.Instance.isInitialised())
     {
       // Order matters: ITEMS and SETTINGS both read the LANGUAGE component in their init.
-      GameDataManager.Instance.initDataComponent( (int) EnumDataTypes.LANGUAGE, controller.model.selected_id );
-      GameDataManager.Instance.initDataComponent( (int) EnumDataTypes.ITEMS, null );
-      GameDataManager.Instance.initDataComponent( (int) EnumDataTypes.SETTINGS, null );
+      GameDataManager.Instance.initDataComponent( (int) GameDataManager.COMPONENT_LANGUAGE, controller.model.selected_id );
+      GameDataManager.Instance.initDataComponent( (int) GameDataManager.COMPONENT_WORDS, null );
+      GameDataManager.Instance.initDataComponent( (int) GameDataManager.COMPONENT_USER, null );
 
       DataDefsManager.instance.startSession();
 
@@ -123,7 +123,7 @@ public class FSMSceneStateLevel:
   public override void awake()
   {
     Singleton<GameSceneManager>.Instance.
-    loadScene( (int) SceneIndex.Level );
+    loadScene( (int) GameSceneManager.SCENE_LEVEL );
   }
 
   public override void destroy()
@@ -162,7 +162,7 @@ public class FSMSceneStateCategory:
   public override void awake()
   {
     Singleton<GameSceneManager>.Instance.
-    loadScene( (int) SceneIndex.Category );
+    loadScene( (int) GameSceneManager.SCENE_CATEGORY );
   }
 
   public override void destroy()
@@ -179,6 +179,6 @@ public class FSMSceneStateCategory:
     // state.
     if ( Input.GetKeyDown(KeyCode.Escape) )
       Singleton<GameSceneManager>.Instance.
-      loadScene( (int) SceneIndex.Level );
+      loadScene( (int) GameSceneManager.SCENE_LEVEL );
   }
 }

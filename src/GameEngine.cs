@@ -130,7 +130,7 @@ public class GameEngine : Singleton<GameEngine>
     {
         audio.mute = !mute;
 
-        var settings = (UserDataSettings)GameDataManager.Instance.getDataComponent(ComponentType.SETTINGS);
+        var settings = (UserDataSettings)GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_USER);
         settings.updateSFX(mute);
     }
 
@@ -143,7 +143,7 @@ public class GameEngine : Singleton<GameEngine>
         if(save) {
             this.GetComponent<GameMusicComponent>().toggle(!mute);
 
-            var settings = (UserDataSettings)GameDataManager.Instance.getDataComponent(ComponentType.SETTINGS);
+            var settings = (UserDataSettings)GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_USER);
             settings.updateMusic(mute);
         } else {
             this.GetComponent<GameMusicComponent>().toggle(mute);
@@ -154,8 +154,8 @@ public class GameEngine : Singleton<GameEngine>
     {
         // Both settings are read as "can play" flags, hence the negation when applying them as
         // mute state.
-        bool mute_music = ((UserDataSettings)GameDataManager.Instance.getDataComponent(ComponentType.SETTINGS)).getCanMusic();
-        bool mute_sfx = ((UserDataSettings)GameDataManager.Instance.getDataComponent(ComponentType.SETTINGS)).getCanSFX();
+        bool mute_music = ((UserDataSettings)GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_USER)).getCanMusic();
+        bool mute_sfx = ((UserDataSettings)GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_USER)).getCanSFX();
 
         audio.mute = !mute_sfx;
         this.GetComponent<GameMusicComponent>().toggle(!mute_music);

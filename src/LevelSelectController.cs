@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using GameDataProviders;
 using UnityEngine.SceneManagement;
-using P31;
 using SoshiLibs.SoshiUnity;
 using SoshiLibs.Generic;
 
@@ -49,7 +47,7 @@ public class LevelSelectController : Controller {
 	}
 
 	private void _onInit() {
-		GameLanguageSettings component = (GameLanguageSettings)GameDataManager.Instance.getDataComponent( GameDataProviders.EnumDataModel.LANGUAGE );
+		GameLanguageSettings component = (GameLanguageSettings)GameDataManager.Instance.getDataComponent( GameDataManager.COMPONENT_LANGUAGE );
 
 		string icon = component.icon;
 		string title = component.title;
@@ -60,8 +58,8 @@ public class LevelSelectController : Controller {
 	private void _onLevel(Difficulty difficulty) {
         // Clears the load flag before storing the new difficulty and leaving for the category
         // screen.
-        UserProgressManager.Instance.getState().updateState(UserProgressState.KEY_LOAD);
-        UserProgressManager.Instance.getState().updateState( UserProgressState.KEY_DIFFICULTY, difficulty );
+        UserProgressManager.Instance.getState().updateState(ProgressState.STATE_LOAD);
+        UserProgressManager.Instance.getState().updateState( ProgressState.STATE_LEVEL, difficulty );
         BaseMonoBehaviourSingletonStandard<BaseFSMControllerCompSingletonStandard<FSMSceneModel, FSMSceneController, FSMSceneController.EnumStates>>.instance.controller.stateChange(FSMSceneController.EnumStates.Category);
 
         // Analytics uses the player-facing names for each difficulty; unknown values send an empty

@@ -34,7 +34,7 @@ public class PauseController : Controller
 		return model;
 	}
 
-	public override bool message( int what, object data )
+	public override bool message( int what, object data = null )
 	{
 		bool handled = true;
 		switch( what ) 

@@ -59,7 +59,7 @@ public class ProgressState
 		return null;
 	}
 	
-	public void updateState (int type, object value)
+	public void updateState (int type, object value = null)
 	{
 		switch(type)
 		{

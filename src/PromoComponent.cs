@@ -11,7 +11,7 @@ public class PromoComponent : MonoBehaviour
     {
         btn_advert.onClick.AddListener(onClick);
 
-        var settings = (GameLanguageSettings) GameDataManager.Instance.getDataComponent(ComponentType.LANGUAGE_SETTINGS);
+        var settings = (GameLanguageSettings) GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_LANGUAGE);
         string text = Advert.getAdvertText();
 
         // Only fills in the language title when the text has the placeholder.

@@ -26,7 +26,7 @@ public class ResultController : Controller
 		return model;
 	}
 
-	public override bool message( int what, object data )
+	public override bool message( int what, object data = null )
 	{
 		bool handled = true;
 		switch( what ) 

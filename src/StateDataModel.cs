@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using SoshiLibs.Generic;
-using GameDataProviders;
 
 /// <summary>
 /// State for the category screen; each setDefaultState call notifies all observers with the model

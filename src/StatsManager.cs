@@ -16,7 +16,7 @@ public class StatsManager
 	{
 		if(isActive)
 		{
-			string version = ((Language)FSMScene.instance.controller.model.selected_id).ToString();
+			string version = ((Language)FSMSceneComponent.instance.controller.model.selected_id).ToString();
 			
 			mixpanel.Mixpanel.Identify(SystemInfo.deviceUniqueIdentifier);	
 			mixpanel.Mixpanel.Register("Platform", _getPlatform());

@@ -87,7 +87,7 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
 
 		_setupGrid();
 
-		FSMWordSearchController.instance.controller.stateChange(FSMWordSearchController.EnumStates.Play);
+		FSMWordSearchComponent.instance.controller.stateChange(FSMWordSearchController.EnumStates.Play);
 
 		time = Time.time;
 		current_seconds = 0;
@@ -278,7 +278,7 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
 
 	IEnumerator onGameComplete() {
 		yield return new WaitForSeconds(0.75f);
-		FSMWordSearchController.instance.controller.stateChange(FSMWordSearchController.EnumStates.Complete);
+		FSMWordSearchComponent.instance.controller.stateChange(FSMWordSearchController.EnumStates.Complete);
 	}
 
     /// <summary>
@@ -306,7 +306,7 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
     /// On callback "Cancel"
     /// </summary>
     private void _onCancel() {
-        FSMWordSearchController.instance.controller.stateChange(FSMWordSearchController.EnumStates.Cancel);
+        FSMWordSearchComponent.instance.controller.stateChange(FSMWordSearchController.EnumStates.Cancel);
     }
 
     /// <summary>
@@ -470,7 +470,7 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
         
         Singleton<GameEngine>.Instance.sendGameRoundCompleteEvent(completionAccuracy);
         yield return new WaitForSeconds(delay);
-		FSMWordSearchController.instance.controller.stateChange(FSMWordSearchController.EnumStates.Complete);
+		FSMWordSearchComponent.instance.controller.stateChange(FSMWordSearchController.EnumStates.Complete);
 	}
 
 	/// <summary>

@@ -24,7 +24,7 @@ public class WordSearchIntroComponent : MonoBehaviour {
     private float auto_elasped_time = 10.0f;
 
     public void onContinue() {
-        UserDataSettings data = (UserDataSettings)GameDataManager.Instance.getDataComponent(GameState.TOTAL);
+        UserDataSettings data = (UserDataSettings)GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_USER);
 		data.updatePlay();
 
 		Destroy(this.gameObject);
