@@ -1,16 +1,14 @@
 // Stand-in for Unity's prefab assets: reads a view file (Resources/<path>.json) into a prefab, a GameObject tree
 // outside the scene. One JSON object a GameObject:
 //   { "name": "...", "tag": "...", "active": true, "anchorMin": [x, y], "anchorMax": [x, y], "sizeDelta": [x, y],
-//     "anchoredPosition": [x, y], "localScale": [x, y, z],
+//     "anchoredPosition": [x, y],
 //     "components": [ { "type": "ClassName", "publicField": value, ... } ], "children": [ ... ] }
 // Component types are found by class name in the loaded assemblies that use this engine (the game's, this one).
 // Field values: for a GameObject or component field, a path of child names from the view's root ("" is the
-// root; '#N' is the N-th child), giving that object or that component on it; for a [Serializable] class, an
-// object filled the same way; for arrays and lists, a JSON array; numbers, strings, booleans and enum names as
-// they are; Sprite/AudioClip a placeholder name; Vector2/Vector3 [x, y(, z)]; colours [r, g, b(, a)] in 0..255,
-// for Color fields as well as Color32 ones. An unknown type, field or path is an error.
+// root), giving that object or that component on it; for a [Serializable] class, an object filled the same
+// way; numbers, strings and booleans as they are; Vector2 [x, y]; colours [r, g, b(, a)] in 0..255, for Color
+// fields as well as Color32 ones. An unknown type, field or path is an error.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -43,7 +41,7 @@ namespace UnityEngine
             if (e.TryGetProperty("tag", out JsonElement tag)) g.tag = tag.GetString();
             if (e.TryGetProperty("active", out JsonElement active)) g.activeSelf = active.GetBoolean();
             RectTransform rt = (RectTransform)g.transform;
-            foreach (string key in new[] { "anchorMin", "anchorMax", "sizeDelta", "anchoredPosition", "localScale" })
+            foreach (string key in new[] { "anchorMin", "anchorMax", "sizeDelta", "anchoredPosition" })
                 if (e.TryGetProperty(key, out JsonElement v)) SetMember(rt, key, v, g);
             if (!(parent is null))
             {
@@ -82,31 +80,14 @@ namespace UnityEngine
             }
             if (type == typeof(string)) return v.ValueKind == JsonValueKind.String ? v.GetString() : v.GetRawText();
             if (type == typeof(bool)) return v.GetBoolean();
-            if (type.IsEnum) return v.ValueKind == JsonValueKind.String ? Enum.Parse(type, v.GetString()) : Enum.ToObject(type, v.GetInt32());
             if (type.IsPrimitive) return Convert.ChangeType(v.GetDouble(), type, CultureInfo.InvariantCulture);
-            if (type == typeof(Sprite)) return Resources.Placeholder<Sprite>(v.GetString());
-            if (type == typeof(AudioClip)) return Resources.Placeholder<AudioClip>(v.GetString());
-            if (type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Color) || type == typeof(Color32))
+            if (type == typeof(Vector2) || type == typeof(Color) || type == typeof(Color32))
             {
                 float[] n = v.EnumerateArray().Select(x => (float)x.GetDouble()).ToArray();
                 float At(int i, float otherwise) { return i < n.Length ? n[i] : otherwise; }
                 if (type == typeof(Vector2)) return new Vector2(At(0, 0), At(1, 0));
-                if (type == typeof(Vector3)) return new Vector3(At(0, 0), At(1, 0), At(2, 0));
                 Color32 c = new Color32((byte)At(0, 0), (byte)At(1, 0), (byte)At(2, 0), (byte)At(3, 255));
                 return type == typeof(Color) ? (object)(Color)c : c;
-            }
-            if (type.IsArray)
-            {
-                JsonElement[] items = v.EnumerateArray().ToArray();
-                Array array = Array.CreateInstance(type.GetElementType(), items.Length);
-                for (int i = 0; i < items.Length; i++) array.SetValue(Value(items[i], type.GetElementType(), root), i);
-                return array;
-            }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                IList list = (IList)Activator.CreateInstance(type);
-                foreach (JsonElement item in v.EnumerateArray()) list.Add(Value(item, type.GetGenericArguments()[0], root));
-                return list;
             }
             if (v.ValueKind == JsonValueKind.Object && type.IsClass)
             {
