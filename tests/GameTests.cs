@@ -209,9 +209,19 @@ public class GameTests
 	{
 		Harness.StartRound(Difficulty.EASY, 0, 0);
 		GameMusicComponent music = GameEngine.Instance.GetComponent<GameMusicComponent>();
-		Assert.Matches("AudioSource Audio/Music/Track[1-5]\n", Player.Show("GameEngine"));
+		AudioSource source = GameEngine.Instance.GetComponentsInChildren<AudioSource>()[1];
+		Assert.StartsWith("Audio/Music/Track", source.clip.name);
+		Assert.False(source.mute);
 		Player.Run(10.5f);
-		Assert.Matches("AudioSource Audio/Music/Track[1-5]\n", Player.Show("GameEngine"));
+		Assert.True(source.isPlaying);
+
+		float[] pitches = new float[5];
+		for (int i = 0; i < 5; i++)
+		{
+			music.addTempo();
+			pitches[i] = source.pitch;
+		}
+		Assert.Equal(new[] { 1.05f, 1.1f, 1.15f, 1.2f, 1.2f }, pitches, new System.Func<float, float, bool>((a, b) => System.Math.Abs(a - b) < 0.0001f));
 		Harness.NoExceptions();
 	}
 }

@@ -132,20 +132,25 @@ public class MenuTests
 	public void APurchaseUnlocksOnlyWhenPaid()
 	{
 		Harness.StartMenu();
+		Prime31.IAP.testAddProduct("com.synedex.wordup.payment.french.guru", "£1.99");
 		Harness.Click(Harness.Menu + "/Guru", 1);
 		string grid = Harness.Categories + "/Scroll/Content/#0/Grid/#0/";
+		string pay = Harness.Categories + "/Purchase/PurchaseLevel/Button";
 		string hard = Path.Combine(Harness.Data, "com.synedex.wordup.french.hard.dat");
 
 		Harness.Click(grid + "2/Button", 0.5f);
+		Assert.Equal("£1.99", Harness.Text(pay + "/Text"));
 		Harness.Click(Harness.Categories + "/Purchase/Restore", 1);
+		Harness.Click(pay, 1);
 		Assert.False(PurchaseManager.Instance.hasPurchaseUnlocked(Difficulty.HARD));
 		Assert.NotNull(Player.Find(Harness.Categories + "/Purchase"));
 		Assert.False(File.Exists(hard));
 
 		Prime31.IAP.testMarkPaid("com.synedex.wordup.payment.french.guru");
-		Harness.Click(Harness.Categories + "/Purchase/Restore", 1);
+		Harness.Click(pay, 1);
 		Assert.True(PurchaseManager.Instance.hasPurchaseUnlocked(Difficulty.HARD));
 		Assert.True(File.Exists(hard));
+		Assert.Equal("HARD", tracked("Track App Purchase"));
 		Assert.Null(Player.Find(Harness.Categories + "/Purchase"));
 		Assert.NotEqual(new Color32(225, 225, 225, 165), (Color32) Harness.Get<Image>(grid + "2/Level").color);
 		Assert.NotNull(Player.Find(Harness.Categories + "/Scroll/Content/#1/Grid"));

@@ -79,24 +79,12 @@ public class RulesTests
 		ProgressState state = UserProgressManager.Instance.getState();
 		ProgressAnalyser analyser = UserProgressManager.Instance.getAnalyser();
 		state.updateState(ProgressState.STATE_LEVEL, Difficulty.MEDIUM);
-		state.updateState(ProgressState.STATE_CATEGORY, 0);
-
-		Assert.True(analyser.isLevelActive(Level.LEVEL_1));
-		Assert.False(analyser.isLevelActive(Level.LEVEL_2));
 		Assert.Equal(0, analyser.getUnlockValue(Category.CATEGORY_1));
 		Assert.Equal(9, analyser.getUnlockValue(Category.CATEGORY_2));
 		Assert.True(analyser.isCategoryComplete(Category.CATEGORY_1));
 
-		state.updateState(ProgressState.STATE_SELECTED, 0);
-		state.updateState(ProgressState.STATE_PROGRESS, 1);
-		Assert.False(analyser.isLevelActive(Level.LEVEL_2)); // 1 star of the 2 it needs
-		state.updateState(ProgressState.STATE_PROGRESS, 3);
-		Assert.True(analyser.isLevelActive(Level.LEVEL_2));
-		Assert.False(analyser.isLevelActive(Level.LEVEL_3));
-		Assert.False(analyser.isCategoryComplete(Category.CATEGORY_2));
-		Assert.Equal(0, analyser.getLastLevel(Difficulty.MEDIUM));
-
-		for (int level = 1; level < 3; level++)
+		state.updateState(ProgressState.STATE_CATEGORY, 0);
+		for (int level = 0; level < 3; level++)
 		{
 			state.updateState(ProgressState.STATE_SELECTED, level);
 			state.updateState(ProgressState.STATE_PROGRESS, 3);
@@ -104,6 +92,22 @@ public class RulesTests
 		Assert.True(analyser.isCategoryComplete(Category.CATEGORY_2));
 		Assert.True(analyser.isLevelComplete(Difficulty.MEDIUM, Category.CATEGORY_1));
 		Assert.Equal(1, analyser.getLastLevel(Difficulty.MEDIUM));
+
+		// In the second category a level needs the one before it rated and 9 + 3 x its index - 1 stars in all.
+		state.updateState(ProgressState.STATE_CATEGORY, 1);
+		Assert.True(analyser.isLevelActive(Level.LEVEL_1));
+		Assert.False(analyser.isLevelActive(Level.LEVEL_2));
+		state.updateState(ProgressState.STATE_SELECTED, 0);
+		state.updateState(ProgressState.STATE_PROGRESS, 1);
+		Assert.False(analyser.isLevelActive(Level.LEVEL_2));
+		state.updateState(ProgressState.STATE_PROGRESS, 2);
+		Assert.True(analyser.isLevelActive(Level.LEVEL_2));
+		Assert.False(analyser.isLevelActive(Level.LEVEL_3));
+		Assert.False(analyser.isLevelComplete(Difficulty.MEDIUM, Category.CATEGORY_2));
+		Assert.Equal(1, analyser.getLastLevel(Difficulty.MEDIUM));
+
+		state.updateState(ProgressState.STATE_LEVEL, Difficulty.EASY); // no test gives Newbie nine stars
+		Assert.False(analyser.isCategoryComplete(Category.CATEGORY_2));
 		Harness.NoExceptions();
 	}
 
