@@ -39,10 +39,15 @@ namespace mixpanel
 		internal static void _record(string call, Dictionary<string, string> values)
 		{
 			calls.Add(new KeyValuePair<string, Dictionary<string, string>>(call, values));
+			Console.WriteLine("analytics " + call + " " + format(values));
+		}
+
+		internal static string format(Dictionary<string, string> values)
+		{
 			List<string> pairs = new List<string>();
 			foreach (KeyValuePair<string, string> pair in values)
 				pairs.Add(pair.Key + "=" + pair.Value);
-			Console.WriteLine("analytics " + call + " {" + string.Join(", ", pairs) + "}");
+			return "{" + string.Join(", ", pairs) + "}";
 		}
 	}
 }
@@ -54,9 +59,6 @@ public static class AppsFlyer
 	public static void trackRichEvent(string eventName, Dictionary<string, string> eventValues)
 	{
 		events.Add(new KeyValuePair<string, Dictionary<string, string>>(eventName, new Dictionary<string, string>(eventValues)));
-		List<string> pairs = new List<string>();
-		foreach (KeyValuePair<string, string> pair in eventValues)
-			pairs.Add(pair.Key + "=" + pair.Value);
-		Console.WriteLine("analytics AppsFlyer " + eventName + " {" + string.Join(", ", pairs) + "}");
+		Console.WriteLine("analytics AppsFlyer " + eventName + " " + mixpanel.Mixpanel.format(eventValues));
 	}
 }
