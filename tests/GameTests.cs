@@ -79,14 +79,25 @@ public class GameTests
 	public void SkippingCostsAHeartRevealsTheWordAndTheThirdEndsTheLevel()
 	{
 		Harness.StartRound(Difficulty.EASY, 0, 0);
-		GameObject tile = Player.Find(Harness.WordPath()[0].Replace("/Text", ""));
+		string target = GameEngine.Instance.getWordForGame().targetWord;
+		Transform grid = Player.Find(Harness.Round + "/Board/Grid").transform;
+		List<GridDataModel> tiles = new List<GridDataModel>();
+		for (int i = 0; i < grid.childCount; i++)
+			tiles.Add(grid.GetChild(i).GetComponent<GridDataModel>());
+		Transform answer = Player.Find(Harness.Round + "/Answer").transform;
 		Harness.Click(Harness.Round + "/Skip", 1);
 		Assert.Equal(new Color32(0, 109, 151, 0), (Color32) Harness.Get<Image>(Hearts + "2/Image").color);
 		Assert.Equal(2, GameEngine.Instance.getLives());
 		Assert.Equal(2, GameEngine.Instance.getScore());
-		Assert.Equal(DataDefsManager.instance.colourDefs.gameTileGreen, (Color32) tile.GetComponent<GridTileState>().fill.color);
 		Player.Run(5);
-		Assert.Equal("Answer", tile.transform.parent.parent.name);
+		string revealed = "";
+		for (int i = 0; i < answer.childCount; i++)
+			foreach (GridDataModel tile in tiles.FindAll(tile => ReferenceEquals(tile.transform.parent, answer.GetChild(i))))
+			{
+				Assert.Equal(DataDefsManager.instance.colourDefs.gameTileGreen, (Color32) tile.GetComponent<GridTileState>().fill.color);
+				revealed += tile.value;
+			}
+		Assert.Equal(target.Substring(target.LastIndexOf(' ') + 1), revealed, true);
 
 		skip(2);
 		Assert.Equal("0 stars collected", Harness.Text("Canvas/Results(Clone)/StarsText"));
