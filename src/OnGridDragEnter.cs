@@ -31,6 +31,9 @@ public class OnGridDragEnter : MonoBehaviour, IBeginDragHandler, IDragHandler, I
 
     public void OnDrag(PointerEventData eventData)
     {
+        // Off the tiles the raycast hits nothing; the drag goes on once it is back on a tile.
+        if(eventData.pointerCurrentRaycast.gameObject == null) return;
+
         // The raycast hit is a child of the tile, so its parent is the tile object.
         valid = this._checkValidMove(eventData.pointerCurrentRaycast.gameObject.transform.parent.gameObject);
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using SoshiLibs.Generic;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -204,6 +205,11 @@ public class RulesTests
 		Func<int, Color32> fill = index => Harness.Get<GridTileState>(grid + index).fill.color;
 		Color32 red = DataDefsManager.instance.colourDefs.gameTileRed;
 		Color32 grey = DataDefsManager.instance.colourDefs.gameTileGrey;
+
+		OnGridDragEnter drag = Harness.Get<OnGridDragEnter>(Harness.Round + "/Board/Grid");
+		PointerEventData offTheTiles = new PointerEventData(); // its raycast hits no object
+		drag.OnBeginDrag(offTheTiles);
+		drag.OnDrag(offTheTiles);
 
 		Assert.True(Player.Drag(grid + "0/Text", grid + "8/Text")); // (0,0) then (2,2): not neighbours
 		Assert.Equal(red, fill(0));
