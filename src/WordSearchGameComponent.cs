@@ -166,7 +166,7 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
 
 		List<string> filter_list = list;
 
-		if (GridGenerator2.isValid(word, size_x, size_y)) {
+		if (GridGenerator2.isValid(test_word, size_x, size_y)) {
 			grid = new GridGenerator2(size_x, size_y);
 			grid.init(test_word, filter_list, _onCancel, _onComplete);
 			grid.generate();

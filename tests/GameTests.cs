@@ -45,6 +45,21 @@ public class GameTests
 				answer.GetChild(i).GetComponentInChildren<Text>().text);
 		for (int i = 0; i < 3; i++)
 			Assert.Equal(new Color32(228, 41, 0, 255), (Color32) Harness.Get<Image>(Hearts + i + "/Image").color);
+
+		// A phrase longer than the grid still makes a round when its last word fits.
+		List<WordDataModel> words = levelWords();
+		List<string> targets = words.ConvertAll(model => model.targetWord);
+		try
+		{
+			words.ForEach(model => model.targetWord = "la pomme de terre");
+			Harness.StartRound(Difficulty.EASY, 0, 0);
+			Assert.Equal("terre".Length, Harness.WordPath().Length);
+		}
+		finally
+		{
+			for (int i = 0; i < words.Count; i++)
+				words[i].targetWord = targets[i];
+		}
 		Harness.NoExceptions();
 	}
 
