@@ -175,10 +175,8 @@ public class FSMSceneStateCategory:
 
   public override void update()
   {
-    // Back from Category returns to the level scene by loading it directly, without changing
-    // state.
+    // Back from Category returns to the Level state, which loads the level scene.
     if ( Input.GetKeyDown(KeyCode.Escape) )
-      Singleton<GameSceneManager>.Instance.
-      loadScene( (int) GameSceneManager.SCENE_LEVEL );
+      controller.stateChange(FSMSceneController.EnumStates.Level);
   }
 }

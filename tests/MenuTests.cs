@@ -84,7 +84,12 @@ public class MenuTests
 		Harness.Click(Harness.Menu + "/Newbie", 1);
 		Player.Key(KeyCode.Escape);
 		Player.Run(0.5f);
-		Assert.NotNull(Player.Find(Harness.Menu));
+		GameObject menu = Player.Find(Harness.Menu);
+		Assert.NotNull(menu);
+		Player.Key(KeyCode.Escape); // back from the level screen quits
+		Player.Run(0.5f);
+		Assert.True(Player.QuitRequested);
+		Assert.Same(menu, Player.Find(Harness.Menu));
 		Harness.NoExceptions();
 	}
 
