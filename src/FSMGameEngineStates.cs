@@ -164,6 +164,8 @@ public class FSMGameEngineStateGame:
 
   public override void destroy()
   {
+    Singleton<GameEngine>.Instance.event_dispatcher.
+    listenerRemove<GameTimerEvent>(onResults);
   }
   
 	public override void start()
@@ -196,7 +198,7 @@ public class FSMGameEngineStateGame:
   private void onResults(GameTimerEvent e)
   {
     Singleton<GameEngine>.Instance.event_dispatcher.
-    listenerAdd<GameTimerEvent>(onResults);
+    listenerRemove<GameTimerEvent>(onResults);
 
     controller.stateChange( FSMGameEngineController.EnumStates.Results );
   }
