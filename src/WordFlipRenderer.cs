@@ -14,14 +14,14 @@ public class WordFlipRenderer : IRenderer
 
     /// <summary>
     /// Each item creates two cards, one showing the target and one the source, so matching cards
-    /// share an id.
+    /// share an id; the eight slots take the first four items.
     /// </summary>
     public void init(List<GameDataItem> items, BaseGameView view)
     {
         this.card_slots = new List<GameObject>();
         game_view = (CardFlipGameView)view;
 
-        for(int i = 0; i < items.Count; i++)
+        for(int i = 0; i < items.Count && this.card_slots.Count < 8; i++)
         {
             this.current_item = items[i];
 
@@ -51,8 +51,7 @@ public class WordFlipRenderer : IRenderer
         this.current_card_view = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/GameEngine/GameUI/WordFlip/CardFlip")) as GameObject;
         this.current_card_view.name = this.current_item.id;
 
-        // The slot is chosen at random from the first eight panel children; more than four items
-        // leaves no empty slot and the search loops forever.
+        // The slot is chosen at random from the first eight panel children.
         this.current_card_view.transform.SetParent(this._getValidSlot(), false);
         int index = this.current_card_view.transform.parent.GetSiblingIndex();
 
