@@ -75,8 +75,8 @@ public class CategorySelectView : OnChangeListener
 
         foreach(GameCategoryModel item in model.getItems()) {
 
-            // The CATEGORY state is overwritten with each item in turn, so after the loop it holds
-            // the last category in the list, not the one the player is viewing.
+            // The CATEGORY state names each item in turn while its levels are built (isLevelActive
+            // reads it); scroller.setPosition below writes the shown category back.
             UserProgressManager.Instance.getState().updateState(ProgressState.STATE_CATEGORY, (Category) item.id);
             bool hasUnlocked = UserProgressManager.Instance.getAnalyser().isCategoryComplete((Category) item.id);
 
@@ -236,7 +236,7 @@ public class CategorySelectView : OnChangeListener
         // category lights both.
         if(item.id == 0) {
             current_group.transform.FindChild("Right-Arrow").gameObject.GetComponent<Image>().color = new Color32(255, 255, 255, 191);
-        } else if(item.id == (item.no_items - 1)) {
+        } else if(item.id == (categoryModel.getItemCount() - 1)) {
             current_group.transform.FindChild("Left-Arrow").gameObject.GetComponent<Image>().color = new Color32(255, 255, 255, 191);
         } else {
             current_group.transform.FindChild("Left-Arrow").gameObject.GetComponent<Image>().color = new Color32(255, 255, 255, 191);
@@ -354,7 +354,7 @@ public class CategorySelectView : OnChangeListener
         #region ButtonLogic
         if(item.id == 0) {
             current_group.transform.FindChild("Right-Arrow").gameObject.GetComponent<Image>().color = new Color32(255, 255, 255, 191);
-        } else if(item.id == (item.no_items - 1)) {
+        } else if(item.id == (categoryModel.getItemCount() - 1)) {
             current_group.transform.FindChild("Left-Arrow").gameObject.GetComponent<Image>().color = new Color32(255, 255, 255, 191);
         } else {
             current_group.transform.FindChild("Left-Arrow").gameObject.GetComponent<Image>().color = new Color32(255, 255, 255, 191);

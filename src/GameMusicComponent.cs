@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using SoshiLibs.SoshiUnity;
 
@@ -10,8 +11,7 @@ public class GameMusicComponent : MonoBehaviour
     private bool active;
 
     /// <summary>
-    /// A shuffled order of 5 tracks; music must hold at least 5 clips, or play() will index past
-    /// the array.
+    /// A shuffled order of the tracks, one entry a clip.
     /// </summary>
     private int[] music_index;
 
@@ -40,7 +40,7 @@ public class GameMusicComponent : MonoBehaviour
         source = gameObject.AddComponent< AudioSource >();
         source.volume = 0.25f;
 
-        music_index = Shuffle.random< int >( new int[]{ 0, 1, 2, 3, 4} ); 
+        music_index = Shuffle.random< int >( Enumerable.Range( 0, music_count ).ToArray() ); 
     }
 
     private void Update()
@@ -52,8 +52,7 @@ public class GameMusicComponent : MonoBehaviour
 
     private void play()
     {
-        // A random slot is picked each time, so tracks can repeat; music_count above 5 overruns
-        // music_index.
+        // A random slot is picked each time, so tracks can repeat.
         int index = Shuffle.random( 0, music_count );
         int sequence = music_index[ index ];
 

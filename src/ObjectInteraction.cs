@@ -22,6 +22,6 @@ public class ObjectInteraction : Interaction {
 	/// <returns>The string.</returns>
 	public override string ToString()
 	{
-		return string.Format("ObjectInteraction(target: {0})", this.target.value);
+		return string.Format("ObjectInteraction(target: {0})", this.target != null ? this.target.value : null);
 	}
 }

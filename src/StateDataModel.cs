@@ -25,6 +25,8 @@ public class CategorySelectModel : Observable {
 	protected CategorySelectModel(CategorySelectModel copy) {
 		this.items = new List<GameCategoryModel>(copy.getItems());
 		this.progress = copy.getProgress();
+		this.difficulty = copy.getDifficulty();
+		this.isLoad = copy.getIsLoad();
 	}
 
 	public void setDefaultState(List<GameCategoryModel> items, Difficulty level, string progress, bool isLoad) {
