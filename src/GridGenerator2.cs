@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// Builds a word-search grid: the word runs along a random path of neighbouring cells, in any of
@@ -49,7 +50,7 @@ public class GridGenerator2
 
 		bool placed = false;
 		if (isValid(word, size_x, size_y))
-			foreach (int start in Shuffle.random(_range(size_x * size_y)))
+			foreach (int start in Shuffle.random(Enumerable.Range(0, size_x * size_y).ToArray()))
 				if (placed = _place(path, start % size_x, start / size_x))
 					break;
 
@@ -77,14 +78,6 @@ public class GridGenerator2
 	public string getWord(int x, int y)
 	{
 		return cells[x, y];
-	}
-
-	private static int[] _range(int count)
-	{
-		int[] values = new int[count];
-		for (int i = 0; i < count; i++)
-			values[i] = i;
-		return values;
 	}
 
 	/// <summary>
