@@ -98,8 +98,8 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
 	/// <summary>
 	/// Initiates the specified controller and parameters.
 	/// </summary>
-	/// <param name="controller">Controller.</Parameters>
-	/// <param name="time_correct">Time correct.</Parameters>
+	/// <param name="controller">Controller.</param>
+	/// <param name="time_correct">Time correct.</param>
 	public void init(FSMWordSearchController controller, int time_correct) {
 		is_active = true;
 
@@ -140,8 +140,8 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
 	/// <summary>
 	/// Setups the word.
 	/// </summary>
-	/// <param name="word">Word.</Parameters>
-	/// <param name="list">List.</Parameters>
+	/// <param name="word">Word.</param>
+	/// <param name="list">List.</param>
 	public void setupWord(string id, string target, string word, List<string> list) {
 		this.id = id;
 		this.target = target;
@@ -181,8 +181,8 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
 	/// <summary>
 	/// Update selection.
 	/// </summary>
-	/// <param name="mode">Mode.</Parameters>
-	/// <param name="model">Model.</Parameters>
+	/// <param name="mode">Mode.</param>
+	/// <param name="model">Model.</param>
 	public void updateSelection(int mode, GridDataModel model = null) {
         switch (mode) {
             case 0:
@@ -312,7 +312,7 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
     /// <summary>
     /// On callback "Complete"
     /// </summary>
-    /// <param name="positions">Positions.</Parameters>
+    /// <param name="positions">Positions.</param>
     private void _onComplete(List<int[]> positions) {
         this.positions = positions;
         StartGame();
@@ -336,9 +336,9 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
     /// <summary>
     /// Setups the tile.
     /// </summary>
-    /// <returns>The tile.</Returns>
-    /// <param name="x">The x coordinate.</Parameters>
-    /// <param name="y">The y coordinate.</Parameters>
+    /// <returns>The tile.</returns>
+    /// <param name="x">The x coordinate.</param>
+    /// <param name="y">The y coordinate.</param>
     private GameObject _setupTile(int x, int y) {
 
         float tileMargin = 0.0125f;
@@ -370,10 +370,10 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
     /// <summary>
     /// Setups the item.
     /// </summary>
-    /// <param name="obj">Object.</Parameters>
-    /// <param name="x">The x coordinate.</Parameters>
-    /// <param name="y">The y coordinate.</Parameters>
-    /// <param name="value">Value.</Parameters>
+    /// <param name="obj">Object.</param>
+    /// <param name="x">The x coordinate.</param>
+    /// <param name="y">The y coordinate.</param>
+    /// <param name="value">Value.</param>
     private void _setupItem(GameObject obj, int x, int y, string value) {
         GridDataModel model = obj.GetComponent<GridDataModel>();
         model.row = x;
@@ -392,9 +392,9 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
     /// <summary>
     /// Toggles the animation.
     /// </summary>
-    /// <param name="obj">Object.</Parameters>
-    /// <param name="view">View.</Parameters>
-    /// <param name="i">The index.</Parameters>
+    /// <param name="obj">Object.</param>
+    /// <param name="view">View.</param>
+    /// <param name="i">The index.</param>
     private void _toggleAnimation(GameObject obj, AnswerTileView view, int i) {
         StartCoroutine(_Animate(obj, view, i));
     }
@@ -402,10 +402,10 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
     /// <summary>
     /// Handles the animation.
     /// </summary>
-    /// <returns>The animation.</Returns>
-    /// <param name="obj">Object.</Parameters>
-    /// <param name="view">Answer view.</Parameters>
-    /// <param name="i">The Index.</Parameters>
+    /// <returns>The animation.</returns>
+    /// <param name="obj">Object.</param>
+    /// <param name="view">Answer view.</param>
+    /// <param name="i">The Index.</param>
     IEnumerator _Animate(GameObject obj, AnswerTileView view, int i) {
         Color32 border = DataDefsManager.instance.colourDefs.gameTileGreenBorder;
         Color32 fill = DataDefsManager.instance.colourDefs.gameTileGreen;
@@ -458,9 +458,9 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
 	/// <summary>
 	/// Handle game completion.
 	/// </summary>
-	/// <returns>The complete.</Returns>
-	/// <param name="delay">Delay.</Parameters>
-	/// <param name="isCorrect">If set to <c>true</c> is correct.</Parameters>
+	/// <returns>The complete.</returns>
+	/// <param name="delay">Delay.</param>
+	/// <param name="isCorrect">If set to <c>true</c> is correct.</param>
 	IEnumerator _Complete(float delay, bool isCorrect) {
 		float completionAccuracy = 0;
         if (isCorrect)
@@ -534,10 +534,10 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
     /// <summary>
     /// Handles the onSkip reveal animation.
     /// </summary>
-    /// <returns>The on skip reveal.</Returns>
-    /// <param name="obj">Object.</Parameters>
-    /// <param name="delay">Delay.</Parameters>
-    /// <param name="index">Index.</Parameters>
+    /// <returns>The on skip reveal.</returns>
+    /// <param name="obj">Object.</param>
+    /// <param name="delay">Delay.</param>
+    /// <param name="index">Index.</param>
     IEnumerator _onSkipReveal(GameObject obj, float delay, int index) { 
         yield return new WaitForSeconds(delay);
         Singleton<GameEngine>.Instance.playSound("WordSearch/TileReveal");
@@ -602,7 +602,7 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
 	/// <summary>
 	/// Gets the size of the grid.
 	/// </summary>
-	/// <returns>The grid size.</Returns>
+	/// <returns>The grid size.</returns>
 	private int _getGridSize() {
 		return Singleton<GameEngine>.Instance.grid_size;
 	}
