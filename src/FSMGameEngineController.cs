@@ -16,8 +16,7 @@ public class FSMGameEngineController:
   public enum EnumStates
   {
     /// <summary>
-    /// Intro is mapped to a state but never entered from the code shown here; rounds begin at
-    /// Initialise.
+    /// Intro is mapped to a state but never entered; rounds begin at Initialise.
     /// </summary>
     Intro,
     Initialise,

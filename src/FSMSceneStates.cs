@@ -75,7 +75,7 @@ public class FSMSceneStateInit:
 	{
     if (!GameDataManager.Instance.isInitialised())
     {
-      // Order matters: ITEMS and SETTINGS both read the LANGUAGE component in their init.
+      // Order matters: WORDS and USER both read the LANGUAGE component in their init.
       GameDataManager.Instance.initDataComponent( (int) GameDataManager.COMPONENT_LANGUAGE, controller.model.selected_id );
       GameDataManager.Instance.initDataComponent( (int) GameDataManager.COMPONENT_WORDS, null );
       GameDataManager.Instance.initDataComponent( (int) GameDataManager.COMPONENT_USER, null );

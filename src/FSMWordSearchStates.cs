@@ -12,7 +12,7 @@ public class FSMWordSearchStateInit:
 {
   private GameData game_data;
   /// <summary>
-  /// Not read anywhere in the code shown.
+  /// Not read anywhere.
   /// </summary>
   private int no_words = 6; 
   
