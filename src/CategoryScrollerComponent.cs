@@ -113,9 +113,9 @@ public class CategoryScrollerComponent : MonoBehaviour, IBeginDragHandler,IEvent
 		rect.horizontalNormalizedPosition = (float)current_position * width;
 
 		UserProgressManager progress = UserProgressManager.Instance;
-		// Key 4 holds the shown category index, which _onLevelLocked also uses to pick the colour
-		// theme.
-		progress.getState().updateState( 4, current_position );
+		// STATE_CATEGORY holds the shown category index, which _onLevelLocked also uses to pick the
+		// colour theme.
+		progress.getState().updateState( ProgressState.STATE_CATEGORY, current_position );
 	}
 
 	private void _animate( int index ) {
@@ -138,7 +138,7 @@ public class CategoryScrollerComponent : MonoBehaviour, IBeginDragHandler,IEvent
 		} else {
 			current_position = index;
 			UserProgressManager progress = UserProgressManager.Instance;
-			progress.getState().updateState( 4, current_position );
+			progress.getState().updateState( ProgressState.STATE_CATEGORY, current_position );
 
 			iTween.MoveTo(
 				gameObject.GetComponent<ScrollRect>().content.gameObject, 
@@ -165,7 +165,7 @@ public class CategoryScrollerComponent : MonoBehaviour, IBeginDragHandler,IEvent
 
 		current_position = position;
 		UserProgressManager progress = UserProgressManager.Instance;
-		progress.getState().updateState( 4, current_position );
+		progress.getState().updateState( ProgressState.STATE_CATEGORY, current_position );
 
 		iTween.MoveTo(
 			gameObject.GetComponent<ScrollRect>().content.gameObject, 

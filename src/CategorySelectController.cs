@@ -91,9 +91,9 @@ public class CategorySelectController : Controller {
 	}
 
 	private void _onInit() {
-		// The category index is read from state key 1 and handed to the model as text.
+		// The total points are read from state and handed to the model as text.
 		Difficulty difficulty = (Difficulty)(int)UserProgressManager.Instance.getState().getState(ProgressState.STATE_LEVEL);
-		int category = (int)UserProgressManager.Instance.getState().getState(1);
+		int points = (int)UserProgressManager.Instance.getState().getState(ProgressState.STATE_POINTS);
 		bool isLoad = (bool)UserProgressManager.Instance.getState().getState(ProgressState.STATE_LOAD, difficulty);
 
 		GameItemData component = (GameItemData)GameDataManager.Instance.getDataComponent( GameDataManager.COMPONENT_WORDS );
@@ -106,12 +106,12 @@ public class CategorySelectController : Controller {
 			item.title = ((Level)index).ToString().Replace("_", " ");
 		}
 
-		model.setDefaultState(items, difficulty, category.ToString(), isLoad);
+		model.setDefaultState(items, difficulty, points.ToString(), isLoad);
 	}
 
 	private void _onLevelLocked(int type, int level) {
-		// The colour theme follows the category currently shown, stored under key 4.
-		int id = (int)UserProgressManager.Instance.getState().getState(4);
+		// The colour theme follows the category currently shown, stored under STATE_CATEGORY.
+		int id = (int)UserProgressManager.Instance.getState().getState(ProgressState.STATE_CATEGORY);
 		ColourTheme colour = ColourThemeList.Instance.getColour(id);
 
 		view.purchase_ui.GetComponent<Image>().color = colour.background;

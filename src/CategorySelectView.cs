@@ -27,22 +27,22 @@ public class CategorySelectView : OnChangeListener
 	public void bindAction() 
 	{
 		btn_back.GetComponent<Button>().onClick.AddListener(()=>{
-			controller.message(1);
+			controller.message(CategorySelectController.MESSAGE_BACK);
 		});
         btn_purchase_back.GetComponent<Button>().onClick.AddListener(()=>{
-            controller.message(4);
+            controller.message(CategorySelectController.MESSAGE_LEVEL_BACK);
         });
         btn_purchase.GetComponent<Button>().onClick.AddListener(()=>{
-            controller.message(5);
+            controller.message(CategorySelectController.MESSAGE_LEVEL_PAY);
         });
         btn_purchase_level.GetComponent<Button>().onClick.AddListener(()=>{
-            controller.message(5);
+            controller.message(CategorySelectController.MESSAGE_LEVEL_PAY);
         });
         btn_purchase_category.GetComponent<Button>().onClick.AddListener(()=>{
-            controller.message(5);
+            controller.message(CategorySelectController.MESSAGE_LEVEL_PAY);
         });
         btn_restore.GetComponent<Button>().onClick.AddListener(()=>{
-            controller.message(6);
+            controller.message(CategorySelectController.MESSAGE_LEVEL_RESTORE);
         });
 	}
 
@@ -201,7 +201,7 @@ public class CategorySelectView : OnChangeListener
 		int id = System.Convert.ToInt16(view.name);
         view.transform.GetChild(0).gameObject.GetComponentInChildren<Button>().onClick.AddListener(() => 
 		{
-			controller.message(0, id);
+			controller.message(CategorySelectController.MESSAGE_ITEM, id);
 		});
 	}
 
@@ -368,8 +368,8 @@ public class CategorySelectView : OnChangeListener
         current_group.transform.FindChild("Locked").gameObject.GetComponentInChildren<Image>().color = item.colour.foreground;
 
         current_group.transform.FindChild("Locked").gameObject.GetComponentInChildren<Button>().onClick.AddListener(()=>{
-            // The padlock and the pay buttons both send message 7 with the value 1.
-            controller.message(7, 1);
+            // The padlock and the pay buttons both send MESSAGE_LEVEL_PAY_MESSAGE with the value 1.
+            controller.message(CategorySelectController.MESSAGE_LEVEL_PAY_MESSAGE, 1);
         });
 
         current_group.transform.FindChild("Title").gameObject.GetComponent<Text>().text = item.name;
@@ -384,7 +384,7 @@ public class CategorySelectView : OnChangeListener
         current_group.transform.FindChild("Pay").gameObject.GetComponentInChildren<Text>().color = item.colour.foreground;
 
             current_group.transform.FindChild("Pay").gameObject.GetComponentInChildren<Button>().onClick.AddListener(()=>{
-                controller.message(7, 1);
+                controller.message(CategorySelectController.MESSAGE_LEVEL_PAY_MESSAGE, 1);
             });
 
         #endregion

@@ -378,7 +378,7 @@ public class GameEngine : Singleton<GameEngine>
 
         // Mirrors getScore; the score is saved before switching to Results so the results screen
         // can read the stored value.
-        UserProgressManager.Instance.getState().updateState(3, score);
+        UserProgressManager.Instance.getState().updateState(ProgressState.STATE_PROGRESS, score);
 
         this.controller.stateChange(FSMGameEngineController.EnumStates.Results);
     }

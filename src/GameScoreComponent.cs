@@ -27,7 +27,7 @@ public class GameScoreComponent : MonoBehaviour
 
         GameLanguageSettings data = (GameLanguageSettings) GameDataManager.Instance.getDataComponent( GameDataManager.COMPONENT_LANGUAGE );
 
-        Level level = (Level) UserProgressManager.Instance.getState().getState( 2 );
+        Level level = (Level) UserProgressManager.Instance.getState().getState( ProgressState.STATE_SELECTED );
         string level_tmp = level.ToString().Replace( '_', ' ' );
         txt_level.text = ( level_tmp.Substring(0, 1)+level_tmp.Substring(1).ToLower() );
 

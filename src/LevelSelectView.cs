@@ -16,13 +16,13 @@ public class LevelSelectView : OnChangeListener
 	public void bindAction() 
 	{
 		btn_easy.GetComponent<Button>().onClick.AddListener(()=>{
-			controller.message(0, Difficulty.EASY);
+			controller.message(LevelSelectController.MESSAGE_LEVEL, Difficulty.EASY);
 		});
 		btn_medium.GetComponent<Button>().onClick.AddListener(()=>{
-			controller.message(0, Difficulty.MEDIUM);
+			controller.message(LevelSelectController.MESSAGE_LEVEL, Difficulty.MEDIUM);
 		});
 		btn_hard.GetComponent<Button>().onClick.AddListener(()=>{
-			controller.message(0, Difficulty.HARD);
+			controller.message(LevelSelectController.MESSAGE_LEVEL, Difficulty.HARD);
 		});
 	}
 

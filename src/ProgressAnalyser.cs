@@ -31,7 +31,7 @@ public class ProgressAnalyser
 			int selectedCategory = (int)state.getState(ProgressState.STATE_CATEGORY);
 			
 			Difficulty currentDifficulty = (Difficulty)(int)UserProgressManager.Instance.getState().getState(ProgressState.STATE_LEVEL);
-			GameItemData game = (GameItemData)GameDataManager.Instance.getDataComponent(1);
+			GameItemData game = (GameItemData)GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_WORDS);
 			List<GameCategoryModel> gcm = game.getCategory(currentDifficulty);
 			
 			for(int i = 0; i < selectedCategory; ++i)
@@ -65,7 +65,7 @@ public class ProgressAnalyser
 		int level = 0;
 		
 		Difficulty currentDifficulty = (Difficulty)(int)UserProgressManager.Instance.getState().getState(ProgressState.STATE_LEVEL);
-		GameItemData game = (GameItemData)GameDataManager.Instance.getDataComponent(1);
+		GameItemData game = (GameItemData)GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_WORDS);
 		List<GameCategoryModel> gcm = game.getCategory(currentDifficulty);
 		
 		for(int i = 0; i < category_point; ++i)
@@ -78,7 +78,7 @@ public class ProgressAnalyser
 	
 	public bool isLevelComplete (Difficulty difficulty, Category category)
 	{
-		GameItemData game = (GameItemData)GameDataManager.Instance.getDataComponent(1);
+		GameItemData game = (GameItemData)GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_WORDS);
 		List<GameCategoryModel> gcm = game.getCategory(difficulty);
 		
 		for(int i = 0; i < gcm.Count; ++i)
@@ -105,7 +105,7 @@ public class ProgressAnalyser
 	{
 		int lastLevel = 0;
 		
-		GameItemData game = (GameItemData)GameDataManager.Instance.getDataComponent(1);
+		GameItemData game = (GameItemData)GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_WORDS);
 		List<GameCategoryModel> gcm = game.getCategory(difficulty);
 		
 		for(int i = 0; i < gcm.Count; ++i)

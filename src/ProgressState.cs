@@ -34,7 +34,7 @@ public class ProgressState
 		progress[Difficulty.MEDIUM] = new List<ProgressModel>();
 		progress[Difficulty.HARD] = new List<ProgressModel>();
 		
-		GameLanguageSettings settings = (GameLanguageSettings)GameDataManager.Instance.getDataComponent(0);
+		GameLanguageSettings settings = (GameLanguageSettings)GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_LANGUAGE);
 		progress_file_path = Application.persistentDataPath + "/com.synedex.wordup." + settings.language.ToString().ToLower() + ".progressv2.dat";
 		
 		_loadState();
@@ -200,7 +200,7 @@ public class ProgressState
 			case Difficulty.HARD: stringDiff = "Guru"; break;
 		}
 		
-		GameItemData game = (GameItemData)GameDataManager.Instance.getDataComponent(1);
+		GameItemData game = (GameItemData)GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_WORDS);
 		string categoryName = game.getCategoryName(difficulty, this.category);
 		
 		StatsManager.Instance.sendLevelComplete(stringDiff, categoryName, (this.level_selected + 1).ToString(), rating.ToString());

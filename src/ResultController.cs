@@ -49,9 +49,9 @@ public class ResultController : Controller
 	{
 		GameLanguageSettings data = (GameLanguageSettings) GameDataManager.Instance.getDataComponent( GameDataManager.COMPONENT_LANGUAGE );
 
-		// State slot 2 is cast to Level; underscores become spaces for display, e.g. "LEVEL_ONE"
+		// The selected level is cast to Level; underscores become spaces for display, e.g. "LEVEL_ONE"
 		// becomes "LEVEL ONE".
-		Level level = (Level) UserProgressManager.Instance.getState().getState( 2 );
+		Level level = (Level) UserProgressManager.Instance.getState().getState( ProgressState.STATE_SELECTED );
 		string level_tmp = level.ToString().Replace( '_', ' ' );
 
 		// The score doubles as the star rating: 1 to 3 pick a feedback sprite, and every other
