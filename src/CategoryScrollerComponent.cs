@@ -110,7 +110,7 @@ public class CategoryScrollerComponent : MonoBehaviour, IBeginDragHandler,IEvent
 	public void setPosition(Category category, int no_items) {
 		width = (1f / (no_items - 1));
 		current_position = (int)category;
-		rect.horizontalNormalizedPosition = (float)current_position * width;
+		rect.horizontalNormalizedPosition = current_position * width;
 
 		UserProgressManager progress = UserProgressManager.Instance;
 		// STATE_CATEGORY holds the shown category index, which _onLevelLocked also uses to pick the

@@ -92,7 +92,7 @@ public class CategorySelectController : Controller {
 
 	private void _onInit() {
 		// The total points are read from state and handed to the model as text.
-		Difficulty difficulty = (Difficulty)(int)UserProgressManager.Instance.getState().getState(ProgressState.STATE_LEVEL);
+		Difficulty difficulty = (Difficulty)UserProgressManager.Instance.getState().getState(ProgressState.STATE_LEVEL);
 		int points = (int)UserProgressManager.Instance.getState().getState(ProgressState.STATE_POINTS);
 		bool isLoad = (bool)UserProgressManager.Instance.getState().getState(ProgressState.STATE_LOAD, difficulty);
 
@@ -117,7 +117,7 @@ public class CategorySelectController : Controller {
 		view.purchase_ui.GetComponent<Image>().color = colour.background;
 		view.purchase_ui.SetActive(true);
 
-		Difficulty difficulty = (Difficulty)(int)UserProgressManager.Instance.getState().getState(ProgressState.STATE_LEVEL);
+		Difficulty difficulty = (Difficulty)UserProgressManager.Instance.getState().getState(ProgressState.STATE_LEVEL);
 		string diff = string.Empty;
 		switch(model.getDifficulty()) {
 			case Difficulty.EASY: diff += "Newbie"; break;

@@ -70,7 +70,7 @@ public class CategorySelectView : OnChangeListener
         }
         else
         {
-            position = (Category) (int) UserProgressManager.Instance.getState().getState(ProgressState.STATE_CATEGORY, null);
+            position = (Category) UserProgressManager.Instance.getState().getState(ProgressState.STATE_CATEGORY, null);
         }
 
         foreach(GameCategoryModel item in model.getItems()) {
@@ -169,7 +169,7 @@ public class CategorySelectView : OnChangeListener
 
         ProgressLevelModel model = UserProgressManager.Instance.getAnalyser().getProgress((Level) index);
 
-		Difficulty difficulty = (Difficulty) (int) 
+		Difficulty difficulty = (Difficulty) 
 			UserProgressManager.Instance
 			.getState().getState(ProgressState.STATE_LEVEL, null);
 
@@ -212,7 +212,7 @@ public class CategorySelectView : OnChangeListener
         int position = Mathf.FloorToInt(level / 3);
         float width = 1.0f;
 
-        float position_percentage = ((float) position / (float) max_items) * width;
+        float position_percentage = ((float) position / max_items) * width;
 
         float final_position = (1.0f - position_percentage);
 
@@ -228,7 +228,7 @@ public class CategorySelectView : OnChangeListener
         colour = item.colour;
 
         GameObject categoryRow;
-        GameObject current_group = Object.Instantiate(category_ui) as GameObject;
+        GameObject current_group = Object.Instantiate(category_ui);
         current_group.GetComponent<Image>().color = colour.background;
 
         #region ButtonLogic
@@ -340,7 +340,7 @@ public class CategorySelectView : OnChangeListener
     private void _createLockedView(GameCategoryModel item) 
     {
         // create ui component
-        GameObject current_group = Object.Instantiate(locked_ui) as GameObject;
+        GameObject current_group = Object.Instantiate(locked_ui);
 
         current_group.GetComponent<Image>().color = item.colour.background;
 

@@ -62,14 +62,14 @@ public class FSMGameEngineStateInit:
     
     controller.model.canvas = GameObject.Find ("Canvas");
 
-    Difficulty selectedLevel = (Difficulty) (int) UserProgressManager.Instance.getState().
-    getState( (int) ProgressState.STATE_LEVEL, null);
+    Difficulty selectedLevel = (Difficulty) UserProgressManager.Instance.getState().
+    getState( ProgressState.STATE_LEVEL, null);
     
-    Category currentCategory = (Category) (int) UserProgressManager.Instance.getState().
-    getState( (int) ProgressState.STATE_CATEGORY, null);
+    Category currentCategory = (Category) UserProgressManager.Instance.getState().
+    getState( ProgressState.STATE_CATEGORY, null);
 
     Level tempCategoryLevel = (Level) (int) UserProgressManager.Instance.getState().
-    getState( (int) ProgressState.STATE_SELECTED, null);
+    getState( ProgressState.STATE_SELECTED, null);
 
     // Colours are looked up by the Category value, so the theme list must hold an entry for every
     // category.
@@ -77,7 +77,7 @@ public class FSMGameEngineStateInit:
     controller.model.foreground = ColourThemeList.Instance.getColour( (int) currentCategory ).foreground;
 
     GameItemData data = (GameItemData) GameDataManager.
-    Instance.getDataComponent( (int) GameDataManager.COMPONENT_WORDS );
+    Instance.getDataComponent( GameDataManager.COMPONENT_WORDS );
 
     // A null list from getCategory, when no category matches, would throw in Shuffle.random or in
     // the loop below.
@@ -172,7 +172,7 @@ public class FSMGameEngineStateGame:
 	{
     Singleton<GameEngine>.Instance.begin();
     
-    UserDataSettings _settings = ( UserDataSettings ) GameDataManager.Instance.getDataComponent((int)GameDataManager.COMPONENT_USER);
+    UserDataSettings _settings = ( UserDataSettings ) GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_USER);
 
     // The intro panel shows until the settings record a play through updatePlay.
     if (_settings.getIsFirstTime()) // display intro panel

@@ -32,7 +32,7 @@ public class FSMSceneStateSplash:
 	public override void start()
 	{
     Singleton<GameSceneManager>.Instance.
-    loadScene( (int) GameSceneManager.SCENE_SPLASH );
+    loadScene( GameSceneManager.SCENE_SPLASH );
   }
 
   public override void update()
@@ -76,9 +76,9 @@ public class FSMSceneStateInit:
     if (!GameDataManager.Instance.isInitialised())
     {
       // Order matters: WORDS and USER both read the LANGUAGE component in their init.
-      GameDataManager.Instance.initDataComponent( (int) GameDataManager.COMPONENT_LANGUAGE, controller.model.selected_id );
-      GameDataManager.Instance.initDataComponent( (int) GameDataManager.COMPONENT_WORDS, null );
-      GameDataManager.Instance.initDataComponent( (int) GameDataManager.COMPONENT_USER, null );
+      GameDataManager.Instance.initDataComponent( GameDataManager.COMPONENT_LANGUAGE, controller.model.selected_id );
+      GameDataManager.Instance.initDataComponent( GameDataManager.COMPONENT_WORDS, null );
+      GameDataManager.Instance.initDataComponent( GameDataManager.COMPONENT_USER, null );
 
       DataDefsManager.instance.startSession();
 
@@ -123,7 +123,7 @@ public class FSMSceneStateLevel:
   public override void awake()
   {
     Singleton<GameSceneManager>.Instance.
-    loadScene( (int) GameSceneManager.SCENE_LEVEL );
+    loadScene( GameSceneManager.SCENE_LEVEL );
   }
 
   public override void destroy()
@@ -162,7 +162,7 @@ public class FSMSceneStateCategory:
   public override void awake()
   {
     Singleton<GameSceneManager>.Instance.
-    loadScene( (int) GameSceneManager.SCENE_CATEGORY );
+    loadScene( GameSceneManager.SCENE_CATEGORY );
   }
 
   public override void destroy()

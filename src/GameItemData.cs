@@ -33,7 +33,7 @@ public class GameItemData:
     string language = (
       (GameLanguageSettings) 
       GameDataManager.Instance.
-      getDataComponent((int) GameDataManager.COMPONENT_LANGUAGE)
+      getDataComponent(GameDataManager.COMPONENT_LANGUAGE)
     ).id;
   
     TextAsset content = Resources.Load<TextAsset>(

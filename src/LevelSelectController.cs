@@ -27,7 +27,7 @@ public class LevelSelectController : Controller {
 	public override bool message(int what, System.Object data) {
 		switch( what ) {
 			case MESSAGE_LEVEL:
-				_onLevel( (Difficulty)(int)data );
+				_onLevel( (Difficulty)data );
 				return true;
 
 			case MESSAGE_TUTORIAL:

@@ -30,7 +30,7 @@ public class ProgressAnalyser
 			int totalPoints = (int)UserProgressManager.Instance.getState().getState(ProgressState.STATE_POINTS);
 			int selectedCategory = (int)state.getState(ProgressState.STATE_CATEGORY);
 			
-			Difficulty currentDifficulty = (Difficulty)(int)UserProgressManager.Instance.getState().getState(ProgressState.STATE_LEVEL);
+			Difficulty currentDifficulty = (Difficulty)UserProgressManager.Instance.getState().getState(ProgressState.STATE_LEVEL);
 			GameItemData game = (GameItemData)GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_WORDS);
 			List<GameCategoryModel> gcm = game.getCategory(currentDifficulty);
 			
@@ -64,7 +64,7 @@ public class ProgressAnalyser
 		int category_point = (int)category;
 		int level = 0;
 		
-		Difficulty currentDifficulty = (Difficulty)(int)UserProgressManager.Instance.getState().getState(ProgressState.STATE_LEVEL);
+		Difficulty currentDifficulty = (Difficulty)UserProgressManager.Instance.getState().getState(ProgressState.STATE_LEVEL);
 		GameItemData game = (GameItemData)GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_WORDS);
 		List<GameCategoryModel> gcm = game.getCategory(currentDifficulty);
 		

@@ -27,7 +27,7 @@ public class UserDataSettings
   public void init()
   {
     // Needs the LANGUAGE component initialised first, because the file name includes its language.
-    GameLanguageSettings data_langage = (GameLanguageSettings) GameDataManager.Instance.getDataComponent((int) GameDataManager.COMPONENT_LANGUAGE);
+    GameLanguageSettings data_langage = (GameLanguageSettings) GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_LANGUAGE);
 
     // Uses the lower-cased enum name, so each language keeps its own settings file.
     progress_file_path = Application.persistentDataPath + $"/com.synedex.wordup.{ data_langage.language.ToString().ToLower() }.settings.dat";

@@ -343,9 +343,9 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
 
         float tileMargin = 0.0125f;
 
-        float yUpper = 1.0f - (float)(y) / (float)size_y; 
-        float yLower = 1.0f - (float)(y + 1) / (float)size_y + tileMargin;
-        float tilesize = 1.0f / (float)(size_x);
+        float yUpper = 1.0f - (float)y / size_y; 
+        float yLower = 1.0f - (float)(y + 1) / size_y + tileMargin;
+        float tilesize = 1.0f / size_x;
         float xMin = x * tilesize;
         float xMax = (x + 1) * tilesize - tileMargin;
 
