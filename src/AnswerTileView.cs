@@ -109,7 +109,7 @@ public class AnswerTileView : MonoBehaviour
             GameObject tile = Instantiate(Resources.Load("Prefabs/GameEngine/GameUI/AnswerTile")) as GameObject;
             tile.transform.SetParent(panel.transform);
 
-            tile.GetComponent<GridTileState>().updateState(BaseSingleton<DataDefsManager>.instance.colourDefs.gameTileGreenBorder, BaseSingleton<DataDefsManager>.instance.colourDefs.gameTileGreen, BaseSingleton<DataDefsManager>.instance.colourDefs.fullWhite);
+            tile.GetComponent<GridTileState>().updateState(DataDefsManager.instance.colourDefs.gameTileGreenBorder, DataDefsManager.instance.colourDefs.gameTileGreen, DataDefsManager.instance.colourDefs.fullWhite);
 
             tile.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, 0f);
             tile.GetComponent<RectTransform>().localScale = new Vector3(1.0f, 1.0f, 1.0f);

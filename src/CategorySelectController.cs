@@ -171,16 +171,16 @@ public class CategorySelectController : Controller {
     }
 
     private void _onPrevious() {
-        BaseMonoBehaviourSingletonStandard<BaseFSMControllerCompSingletonStandard<FSMSceneModel, FSMSceneController, FSMSceneController.EnumStates>>.instance.controller.stateChange(FSMSceneController.EnumStates.Level);
+        FSMSceneComponent.instance.controller.stateChange(FSMSceneController.EnumStates.Level);
     }
 
     public void _onPaymentSuccess() {
         StatsManager.Instance.sendPurchaseComplete( model.getDifficulty() );
-        BaseMonoBehaviourSingletonStandard<BaseFSMControllerCompSingletonStandard<FSMSceneModel, FSMSceneController, FSMSceneController.EnumStates>>.instance.controller.stateChange(FSMSceneController.EnumStates.Category);
+        FSMSceneComponent.instance.controller.stateChange(FSMSceneController.EnumStates.Category);
     }
 
     public void _onRestoreSuccess() {
-        BaseMonoBehaviourSingletonStandard<BaseFSMControllerCompSingletonStandard<FSMSceneModel, FSMSceneController, FSMSceneController.EnumStates>>.instance.controller.stateChange(FSMSceneController.EnumStates.Category);
+        FSMSceneComponent.instance.controller.stateChange(FSMSceneController.EnumStates.Category);
     }
 
     public void _onPaymentFail() {

@@ -60,7 +60,7 @@ public class LevelSelectController : Controller {
         // screen.
         UserProgressManager.Instance.getState().updateState(ProgressState.STATE_LOAD);
         UserProgressManager.Instance.getState().updateState( ProgressState.STATE_LEVEL, difficulty );
-        BaseMonoBehaviourSingletonStandard<BaseFSMControllerCompSingletonStandard<FSMSceneModel, FSMSceneController, FSMSceneController.EnumStates>>.instance.controller.stateChange(FSMSceneController.EnumStates.Category);
+        FSMSceneComponent.instance.controller.stateChange(FSMSceneController.EnumStates.Category);
 
         // Analytics uses the player-facing names for each difficulty; unknown values send an empty
         // name.

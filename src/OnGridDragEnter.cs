@@ -90,7 +90,7 @@ public class OnGridDragEnter : MonoBehaviour, IBeginDragHandler, IDragHandler, I
         {
             this.current.highlighted = false;
 
-            this.current.GetComponent<GridTileState>().updateState(BaseSingleton<DataDefsManager>.instance.colourDefs.gameTileGreyBorder, BaseSingleton<DataDefsManager>.instance.colourDefs.gameTileGrey, BaseSingleton<DataDefsManager>.instance.colourDefs.gameTileText);
+            this.current.GetComponent<GridTileState>().updateState(DataDefsManager.instance.colourDefs.gameTileGreyBorder, DataDefsManager.instance.colourDefs.gameTileGrey, DataDefsManager.instance.colourDefs.gameTileText);
             
             WordSearchGameComponent.Instance.updateSelection(1, this.current);
 
@@ -108,7 +108,7 @@ public class OnGridDragEnter : MonoBehaviour, IBeginDragHandler, IDragHandler, I
             this._setTileState(obj.GetComponent<GridDataModel>());
 
             iTween.ScaleFrom(obj, new Vector3(1.25f, 1.25f, 1.25f), 0.25f);
-            obj.GetComponent<GridTileState>().updateState(BaseSingleton<DataDefsManager>.instance.colourDefs.gameTileBlueBorder, BaseSingleton<DataDefsManager>.instance.colourDefs.gameTileBlue, BaseSingleton<DataDefsManager>.instance.colourDefs.fullWhite);
+            obj.GetComponent<GridTileState>().updateState(DataDefsManager.instance.colourDefs.gameTileBlueBorder, DataDefsManager.instance.colourDefs.gameTileBlue, DataDefsManager.instance.colourDefs.fullWhite);
             WordSearchGameComponent.Instance.updateSelection(0, obj.GetComponent<GridDataModel>());
         }
 

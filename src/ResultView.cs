@@ -76,7 +76,7 @@ public class ResultView : OnChangeListener
 
 			// Coroutines run on the game engine FSM singleton, because this view is not a
 			// MonoBehaviour and cannot start them.
-			SoshiLibs.SoshiUnity.BaseMonoBehaviourSingletonStandard< SoshiLibs.SoshiUnity.BaseFSMControllerCompSingletonStandard< FSMGameEngineModel, FSMGameEngineController, FSMGameEngineController.EnumStates > >.instance.StartCoroutine( _playSound( i * 0.3f ) );
+			FSMGameEngineComponent.instance.StartCoroutine( _playSound( i * 0.3f ) );
 		}
 
 		btn_continue.gameObject.transform.GetChild( 0 ).gameObject.GetComponent<Image>().color = new Color32( 40, 46, 50, 255 );
@@ -85,7 +85,7 @@ public class ResultView : OnChangeListener
 		btn_replay.gameObject.transform.GetChild( 0 ).gameObject.GetComponent<Image>().color = new Color32( 40, 46, 50, 255 );
 		btn_replay.gameObject.transform.GetComponentInChildren<Text>().color = new Color32( 40, 46, 50, 255 );
 
-		SoshiLibs.SoshiUnity.BaseMonoBehaviourSingletonStandard< SoshiLibs.SoshiUnity.BaseFSMControllerCompSingletonStandard< FSMGameEngineModel, FSMGameEngineController, FSMGameEngineController.EnumStates > >.instance.StartCoroutine( _playResultSound() );
+		FSMGameEngineComponent.instance.StartCoroutine( _playResultSound() );
 
 		// "1 star collected" takes the singular, every other count takes "stars", including 0.
 		if ( rating == 1 ) txt_stars.text = ( rating + " star collected" );

@@ -53,6 +53,6 @@ public class SplashComponent : MonoBehaviour {
 
 	private IEnumerator _onAnimComplete() {
 		yield return new WaitForSeconds(2.25f);
-        BaseMonoBehaviourSingletonStandard<BaseFSMControllerCompSingletonStandard<FSMSceneModel, FSMSceneController, FSMSceneController.EnumStates>>.instance.controller.stateChange(FSMSceneController.EnumStates.Init);
+        FSMSceneComponent.instance.controller.stateChange(FSMSceneController.EnumStates.Init);
     }
 }
