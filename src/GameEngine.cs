@@ -126,12 +126,12 @@ public class GameEngine : Singleton<GameEngine>
     /// The parameter is inverted before muting the source, so passing true leaves effects audible
     /// while the same value is saved as the setting.
     /// </summary>
-    public void toggleSFX(bool mute)
+    public void toggleSFX(bool can_sfx)
     {
-        audio.mute = !mute;
+        audio.mute = !can_sfx;
 
         var settings = (UserDataSettings)GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_USER);
-        settings.updateSFX(mute);
+        settings.updateSFX(can_sfx);
     }
 
     /// <summary>
@@ -154,11 +154,11 @@ public class GameEngine : Singleton<GameEngine>
     {
         // Both settings are read as "can play" flags, hence the negation when applying them as
         // mute state.
-        bool mute_music = ((UserDataSettings)GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_USER)).getCanMusic();
-        bool mute_sfx = ((UserDataSettings)GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_USER)).getCanSFX();
+        bool can_music = ((UserDataSettings)GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_USER)).getCanMusic();
+        bool can_sfx = ((UserDataSettings)GameDataManager.Instance.getDataComponent(GameDataManager.COMPONENT_USER)).getCanSFX();
 
-        audio.mute = !mute_sfx;
-        this.GetComponent<GameMusicComponent>().toggle(!mute_music);
+        audio.mute = !can_sfx;
+        this.GetComponent<GameMusicComponent>().toggle(!can_music);
         this.GetComponent<GameMusicComponent>().setActive();
 
         // Music must be set up before the state change, because entering In_Game may start the

@@ -144,19 +144,19 @@ public class GameItemData:
   {
     int _category = (int) category;
     int _level = (int) level;
-    int id = -1;
+    int size = -1;
 
     foreach (CategoryDataModel gd in game_data[difficulty])
     {
       if (gd.id == _category)
       {
-        id = gd.levelItems[_level].size;
+        size = gd.levelItems[_level].size;
         
         break;
       }
     }
 
-    return id;
+    return size;
   }
 
   public string getCategoryName(Difficulty difficulty, Category category)

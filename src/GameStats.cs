@@ -47,7 +47,7 @@ public class GameStats
         return this._previous_high_score;
     }
 
-    public int getHighSteak()
+    public int getHighStreak()
     {
         return this._high_streak;
     }

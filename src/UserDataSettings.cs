@@ -52,15 +52,15 @@ public class UserDataSettings
   /// <summary>
   /// The argument becomes the enabled flag as given, and every change is written out at once.
   /// </summary>
-  public void updateSFX(bool mute)
+  public void updateSFX(bool can_sfx)
   {
-    canSFX = mute;
+    canSFX = can_sfx;
     _saveState();
   }
 
-  public void updateMusic(bool mute)
+  public void updateMusic(bool can_music)
   {
-    canMusic = mute;
+    canMusic = can_music;
     _saveState();
   }
 
