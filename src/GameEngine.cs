@@ -230,8 +230,7 @@ public class GameEngine : Singleton<GameEngine>
     {
         string game = "None"; 
 
-        GameList.Game? gm = this.current_game;
-        if(gm != null) {
+        if(this.current_game != null) {
             game = this.current_game.ToString();
         }
     }

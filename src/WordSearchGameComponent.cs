@@ -141,8 +141,8 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
 	/// Setups the word.
 	/// </summary>
 	/// <param name="word">Word.</param>
-	/// <param name="list">List.</param>
-	public void setupWord(string id, string target, string word, List<string> list) {
+	/// <param name="filter_list">Filter list.</param>
+	public void setupWord(string id, string target, string word, List<string> filter_list) {
 		this.id = id;
 		this.target = target;
 
@@ -163,8 +163,6 @@ public class WordSearchGameComponent : Singleton<WordSearchGameComponent> {
 
 		size_x = _getGridSize();
 		size_y = size_x;
-
-		List<string> filter_list = list;
 
 		if (GridGenerator2.isValid(test_word, size_x, size_y)) {
 			grid = new GridGenerator2(size_x, size_y);
