@@ -49,8 +49,8 @@ public class ResultController : Controller
 	{
 		GameLanguageSettings data = (GameLanguageSettings) GameDataManager.Instance.getDataComponent( GameDataManager.COMPONENT_LANGUAGE );
 
-		// The selected level is cast to Level; underscores become spaces for display, e.g. "LEVEL_ONE"
-		// becomes "LEVEL ONE".
+		// The selected level is cast to Level; underscores become spaces for display, e.g.
+		// "LEVEL_ONE" becomes "LEVEL ONE".
 		Level level = (Level) UserProgressManager.Instance.getState().getState( ProgressState.STATE_SELECTED );
 		string level_tmp = level.ToString().Replace( '_', ' ' );
 
